@@ -1,0 +1,2 @@
+// The axes that an FPSMouseLook turns.
+public enum RotationAxes { MouseXAndY, MouseX, MouseY }
