@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class Host
 {
-	public const string Usage = "lines: wait SECONDS | click X Y (from the top left) | touch FINGER PHASE X Y DX DY (from the bottom left) | key Escape";
+	public const string Usage = "lines: wait SECONDS | click X Y | touch FINGER PHASE X Y DX DY | key Escape";
 	public static WeaponScript weapon;
 	public static AutoScript sights;
 

@@ -87,7 +87,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string tag = "Untagged";
-		internal readonly List<Component> components = new();
+		public readonly List<Component> components = new();
 
 		public GameObject(string name)
 		{
@@ -220,14 +220,14 @@ namespace UnityEngine
 		public override string ToString() => $"({x + 0:0.##}, {y + 0:0.##}, {z + 0:0.##})"; // + 0 prints -0 as 0
 	}
 
-	// Holds the angles of a rotation; no quaternion maths is needed here.
+	// Holds the angles alone.
 	public struct Quaternion
 	{
 		public Vector3 eulerAngles;
 		public static Quaternion identity => default;
 	}
 
-	// Only the scale of the matrix is kept: that is all that the GUI's hit test needs.
+	// Holds the scale alone: the GUI's hit test needs no more.
 	public struct Matrix4x4
 	{
 		public Vector3 scale;
@@ -241,11 +241,11 @@ namespace UnityEngine
 		public bool Contains(Vector2 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
 	}
 
+	// Holds the alpha alone: there is no renderer.
 	public struct Color
 	{
-		public float r, g, b, a;
-		public Color(float r, float g, float b, float a = 1) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
-		public static Color green => new(0, 1, 0);
+		public float a;
+		public static Color green => new() { a = 1 };
 	}
 
 	public class GUIStyle
@@ -272,7 +272,7 @@ namespace UnityEngine
 	// What OnGUI drew in the last frame is noted in drawn, for the host's screen line.
 	public static class GUI
 	{
-		public static Color color = new(1, 1, 1);
+		public static Color color = new() { a = 1 };
 		public static Matrix4x4 matrix;
 		public static Vector2? click; // the host's click of this frame, in pixels from the top left
 		public static readonly List<string> drawn = new();
@@ -351,7 +351,7 @@ namespace UnityEngine
 		public static string path = "PlayerPrefs.txt";
 
 		static Dictionary<string, int> Read() => File.Exists(path)
-			? File.ReadLines(path).Select(l => l.Split('=')).Where(p => p.Length == 2).ToDictionary(p => p[0].Trim(), p => int.Parse(p[1]))
+			? File.ReadLines(path).Select(l => l.Split('=')).Where(p => p.Length == 2).ToDictionary(p => p[0], p => int.Parse(p[1]))
 			: new();
 
 		public static int GetInt(string key, int defaultValue) => Read().TryGetValue(key, out var value) ? value : defaultValue;
