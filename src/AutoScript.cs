@@ -32,7 +32,7 @@ public void Update ()
 		st_=	hit_.collider.gameObject.name;
 			{
 		
-			if(hit_.collider.gameObject.tag.Equals("Enemy"))
+			if(hit_.collider.gameObject.tag.Equals("Enemy") && weapon_.SelectedWeapon!=null)
 			{
 			
 			

@@ -41,7 +41,7 @@ public class ZpmbieSpawnPoint : MonoBehaviour
 				return;
 			}
 			timer = Delay;
-			if (rand <= 12)
+			if (rand < obj.Length)
 			{
 				UnityEngine.Object.Instantiate(obj[rand], spawn_point[s].transform.position, obj[rand].transform.rotation);
 			}

@@ -52,6 +52,9 @@ public class GamePlayTests : SceneTest
 	public void AutoFireHoldsAndPressesEveryPointFourSecondsOnlyWhileAnEnemyIsInRange()
 	{
 		Open("GamePlay");
+		Host.sights.weapon_.SelectedWeapon = null;
+		Run("wait 0.02");
+		Host.sights.weapon_.SelectedWeapon = Host.weapon;
 		var presses = 0;
 		for (var frame = 0; frame < 100; frame++)
 		{
