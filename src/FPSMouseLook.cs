@@ -52,7 +52,7 @@ public class FPSMouseLook : MonoBehaviour
 	int VERTICAL_RESOLUTION = 800;
 	
 	// x stands for the orientation that you are using and y stands for the vertical orientation.
-	Vector2 NIDScale = new Vector2((float)(Screen.width/HORIZONTAL_RESOLUTION), (float)(Screen.height/VERTICAL_RESOLUTION));
+	Vector2 NIDScale = new Vector2(Screen.width/HORIZONTAL_RESOLUTION, Screen.height/VERTICAL_RESOLUTION);
 	
 	
 	

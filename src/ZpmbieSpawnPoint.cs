@@ -28,7 +28,7 @@ public class ZpmbieSpawnPoint : MonoBehaviour
 	{
 		GameObject[] array;
 		array = GameObject.FindGameObjectsWithTag("Enemy");
-		if ((double)timer > (double)0)
+		if (timer > 0)
 		{
 			timer = timer - Time.deltaTime;
 		}

@@ -104,15 +104,15 @@ public class gunselection : MonoBehaviour
 			// seconds.
 			loadProgress = loadProgress + Time.deltaTime * 0.1f;
 			GUI.DrawTexture(new Rect(0f, 0f, Swidth, Sheight), BackgroundTexture);
-			GUI.DrawTexture(new Rect(60f, (float)Sheight - 150f, loading_Tex.width, loading_Tex.height), loading_Tex);
+			GUI.DrawTexture(new Rect(60f, Sheight - 150f, loading_Tex.width, loading_Tex.height), loading_Tex);
 			// The group width clips the full-size bar texture, so only the loaded fraction shows.
-			GUI.BeginGroup(new Rect((float)(80 + loading_Tex.width), (float)Sheight - 130f, (float)p1_progressBarFull.width * loadProgress, (float)p1_progressBarFull.height));
+			GUI.BeginGroup(new Rect(80 + loading_Tex.width, Sheight - 130f, p1_progressBarFull.width * loadProgress, p1_progressBarFull.height));
 			GUI.DrawTexture(new Rect(0f, 0f, p1_progressBarFull.width, p1_progressBarFull.height), p1_progressBarFull);
 			GUI.EndGroup();
 		}
 		else
 		{
-			if (next > 0 && GUI.Button(new Rect(35f, (float)(Sheight / 2) - 83, 156f, 166f), string.Empty, left_))
+			if (next > 0 && GUI.Button(new Rect(35f, Sheight / 2 - 83, 156f, 166f), string.Empty, left_))
 			{
 				// The outgoing gun slides to x=20 and the newly selected one to the origin. Moving
 				// right uses x=-20 instead.
@@ -120,16 +120,16 @@ public class gunselection : MonoBehaviour
 				next--;
 				iTween.MoveTo(guns[next], new Vector3(0f, 0f, 0f), 2f);
 			}
-			if (next < guns.Length - 1 && GUI.Button(new Rect((float)(Swidth - 156 - 35), (float)(Sheight / 2) - 83, 156f, 166f), string.Empty, right_))
+			if (next < guns.Length - 1 && GUI.Button(new Rect(Swidth - 156 - 35, Sheight / 2 - 83, 156f, 166f), string.Empty, right_))
 			{
 				iTween.MoveTo(guns[next], new Vector3(-20f, 0f, 0f), 2f);
 				next++;
 				iTween.MoveTo(guns[next], new Vector3(0f, 0f, 0f), 2f);
 			}
 			GUI.Label(new Rect(35f, 35f, 96f, 86f), RuntimeServices.op_Addition(string.Empty, PlayerPrefs.GetInt("Cash", 0)), cash_);
-			GUI.Label(new Rect((float)(Swidth / 2) - 48, (float)Sheight - 86 - 106, 96f, 86f), RuntimeServices.op_Addition("WEAPON: ", guns[next].name), gunName);
-			GUI.Label(new Rect((float)(Swidth / 2) - 48, (float)Sheight - 86 - 25, 96f, 86f), RuntimeServices.op_Addition("BUY FOR: $", Amount[next]), ammount_);
-			if (GUI.Button(new Rect(0f, (float)Sheight - 97 - 50, 286f, 97f), string.Empty, Play_))
+			GUI.Label(new Rect(Swidth / 2 - 48, Sheight - 86 - 106, 96f, 86f), RuntimeServices.op_Addition("WEAPON: ", guns[next].name), gunName);
+			GUI.Label(new Rect(Swidth / 2 - 48, Sheight - 86 - 25, 96f, 86f), RuntimeServices.op_Addition("BUY FOR: $", Amount[next]), ammount_);
+			if (GUI.Button(new Rect(0f, Sheight - 97 - 50, 286f, 97f), string.Empty, Play_))
 			{
 				load_bool = true;
 				gameObject.SendMessage("HideBanner");
@@ -141,7 +141,7 @@ public class gunselection : MonoBehaviour
 			}
 			// Buy, Equip and Selected share one rectangle. The state check decides which one is
 			// drawn.
-			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("GUN", next), 0) == 0 && GUI.Button(new Rect((float)(Swidth - 286 - 35), (float)Sheight - 97 - 35, 286f, 97f), string.Empty, Buy_))
+			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("GUN", next), 0) == 0 && GUI.Button(new Rect(Swidth - 286 - 35, Sheight - 97 - 35, 286f, 97f), string.Empty, Buy_))
 			{
 				if (PlayerPrefs.GetInt("Cash", 0) >= Amount[next])
 				{
@@ -164,7 +164,7 @@ public class gunselection : MonoBehaviour
 					gameObject.SendMessage("ButtonPressed", "Buy");
 				}
 			}
-			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("GUN", next), 0) == 1 && GUI.Button(new Rect((float)(Swidth - 286 - 35), (float)Sheight - 97 - 35, 286f, 97f), string.Empty, Equip_))
+			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("GUN", next), 0) == 1 && GUI.Button(new Rect(Swidth - 286 - 35, Sheight - 97 - 35, 286f, 97f), string.Empty, Equip_))
 			{
 				PlayerPrefs.SetInt(RuntimeServices.op_Addition("GUN", next), 2);
 				if (PlayerPrefs.GetInt("Sound", 1) == 1)
@@ -177,12 +177,12 @@ public class gunselection : MonoBehaviour
 					gameObject.SendMessage("ButtonPressed", "Equip");
 				}
 			}
-			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("GUN", next), 0) == 2 && GUI.Button(new Rect((float)(Swidth - 286 - 35), (float)Sheight - 97 - 35, 286f, 97f), string.Empty, selected_))
+			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("GUN", next), 0) == 2 && GUI.Button(new Rect(Swidth - 286 - 35, Sheight - 97 - 35, 286f, 97f), string.Empty, selected_))
 			{
 				// Pressing the selected button unequips the gun back to owned.
 				PlayerPrefs.SetInt(RuntimeServices.op_Addition("GUN", next), 1);
 			}
-			if (alpha_ > (double)0)
+			if (alpha_ > 0)
 			{
 				alpha_ = alpha_ - Time.deltaTime * 0.3f;
 			}
@@ -194,7 +194,7 @@ public class gunselection : MonoBehaviour
 			GUI.color = color;
 			// This draws every frame at the current fade alpha. Alpha is then reset to 1 so later
 			// GUI is not faded.
-			GUI.DrawTexture(new Rect((float)(Swidth / 2) - ifunds.width / 2, 300f, ifunds.width, ifunds.height), ifunds);
+			GUI.DrawTexture(new Rect(Swidth / 2 - ifunds.width / 2, 300f, ifunds.width, ifunds.height), ifunds);
 			Color color2;
 			color2 = GUI.color;
 			color2.a = 1f;
