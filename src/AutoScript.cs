@@ -22,7 +22,6 @@ public void Update ()
 	if(single_fire>0) { single_fire-=Time.deltaTime;}
 		
 	RaycastHit hit_;
-	hit_ = new RaycastHit();	
 	Debug.DrawRay(transform.position,transform.TransformDirection(Vector3.forward) * 1000, Color.green);
 	
 	// Ray length matches the drawn debug line, so enemies beyond 1000 units release the trigger.

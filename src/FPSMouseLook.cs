@@ -96,7 +96,6 @@ public class FPSMouseLook : MonoBehaviour
 			Touch touch = Input.GetTouch(j);
 			bool InTouchZone_Ms=false;
 			Vector2 posit_;
-			posit_=new Vector2();
 			posit_ = touch.position;
 			    posit_.y = Screen.height - posit_.y;
 			

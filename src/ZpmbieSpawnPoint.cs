@@ -18,16 +18,14 @@ public class ZpmbieSpawnPoint : MonoBehaviour
 
 	public virtual void Start()
 	{
-		int num;
-		num = UnityEngine.Random.Range(0, obj.Length);
+		int num = UnityEngine.Random.Range(0, obj.Length);
 		timer = Delay;
 		UnityEngine.Object.Instantiate(obj[num], gameObject.transform.position, obj[num].transform.rotation);
 	}
 
 	public virtual void Update()
 	{
-		GameObject[] array;
-		array = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		if (timer > 0)
 		{
 			timer = timer - Time.deltaTime;
@@ -36,7 +34,7 @@ public class ZpmbieSpawnPoint : MonoBehaviour
 		{
 			// Spawning pauses while 12 or more Enemy-tagged objects exist; the timer stays
 			// expired, so the count is checked again every frame.
-			if (array.Length >= 12)
+			if (enemies.Length >= 12)
 			{
 				return;
 			}

@@ -186,19 +186,15 @@ public class gunselection : MonoBehaviour
 			{
 				alpha_ = alpha_ - Time.deltaTime * 0.3f;
 			}
-			float num2;
-			num2 = alpha_;
-			Color color;
-			color = GUI.color;
-			color.a = num2;
+			Color color = GUI.color;
+			color.a = alpha_;
 			GUI.color = color;
 			// This draws every frame at the current fade alpha. Alpha is then reset to 1 so later
 			// GUI is not faded.
 			GUI.DrawTexture(new Rect(Swidth / 2 - ifunds.width / 2, 300f, ifunds.width, ifunds.height), ifunds);
-			Color color2;
-			color2 = GUI.color;
-			color2.a = 1f;
-			GUI.color = color2;
+			color = GUI.color;
+			color.a = 1f;
+			GUI.color = color;
 		}
 	}
 
@@ -214,12 +210,9 @@ public class gunselection : MonoBehaviour
 	/// </summary>
 	public static void AutoResize(int screenWidth, int screenHeight)
 	{
-		Vector2 vector;
-		float num;
-		num = UnityBuiltins.parseFloat(screenWidth);
-		float num2;
-		num2 = UnityBuiltins.parseFloat(screenHeight);
-		vector = new Vector2((float)Screen.width / num, (float)Screen.height / num2);
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(vector.x, vector.y, 1f));
+		float width = UnityBuiltins.parseFloat(screenWidth);
+		float height = UnityBuiltins.parseFloat(screenHeight);
+		Vector2 scale = new Vector2(Screen.width / width, Screen.height / height);
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(scale.x, scale.y, 1f));
 	}
 }
