@@ -12,7 +12,7 @@ public class ZpmbieSpawnPoint : MonoBehaviour
 
 	public int rand;
 
-	private int s;
+	private int spawnIndex;
 
 	public GameObject[] spawn_point;
 
@@ -41,7 +41,7 @@ public class ZpmbieSpawnPoint : MonoBehaviour
 			timer = Delay;
 			if (rand < obj.Length)
 			{
-				UnityEngine.Object.Instantiate(obj[rand], spawn_point[s].transform.position, obj[rand].transform.rotation);
+				UnityEngine.Object.Instantiate(obj[rand], spawn_point[spawnIndex].transform.position, obj[rand].transform.rotation);
 			}
 			// Prefab index and spawn point index cycle on their own, so pairings shift when the
 			// two array lengths differ.
@@ -53,13 +53,13 @@ public class ZpmbieSpawnPoint : MonoBehaviour
 			{
 				rand = 0;
 			}
-			if (s < spawn_point.Length - 1)
+			if (spawnIndex < spawn_point.Length - 1)
 			{
-				s = s + 1;
+				spawnIndex = spawnIndex + 1;
 			}
 			else
 			{
-				s = 0;
+				spawnIndex = 0;
 			}
 		}
 	}

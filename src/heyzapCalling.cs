@@ -4,7 +4,7 @@ public class heyzapCalling : MonoBehaviour {
 
 		// Start is called once before the first execution of Update after the MonoBehaviour is created
     [System.NonSerializedAttribute]
-		public static bool bool_ = false;
+		public static bool adShown = false;
 	void Start () {
 	HeyzapAds.start ("YOUR_HEYZAP_PUBLISHER_ID",HeyzapAds.FLAG_NO_OPTIONS);
 	}
@@ -15,8 +15,8 @@ public class heyzapCalling : MonoBehaviour {
 	if (HZInterstitialAd.isAvailable("default")) {
 	// The static flag outlives this component, so later scene loads show no further ad unless
 	// reset.
-	if (bool_==false) {
-	bool_ = true;
+	if (adShown==false) {
+	adShown = true;
 	HZInterstitialAd.show("default");
 	}
 		

@@ -105,7 +105,7 @@ public class ShopTests : SceneTest
 	[Fact]
 	public void InterstitialShowsOncePerRun()
 	{
-		heyzapCalling.bool_ = false;
+		heyzapCalling.adShown = false;
 		Open("GunSelection");
 		var printed = Run("wait 0.1");
 		Assert.Contains("heyzap started for YOUR_HEYZAP_PUBLISHER_ID", printed);
